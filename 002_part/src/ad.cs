@@ -233,7 +233,7 @@ public class ad : MonoBehaviour {
 		if (RaycastCamera.backBtn)
 		{
 			RaycastCamera.backBtn = false;
-			showMainMenu = true;
+			RaycastCamera.showMainMenu = true;
 			Arr_Helicopters[count].SetActive(false);
 			count = 0;
 
@@ -269,8 +269,7 @@ public class ad : MonoBehaviour {
 				PlayerPrefs.SetInt("BlackHawk", 1);
 				PlayerPrefs.Save();
 				// Removing the index keeps LockedArray in step with the saved flag so islocked and
-				// the Next bound see the unlock at once. IndexOf returns -1 if the index was never
-				// added, and RemoveAt(-1) then throws.
+				// the Next bound see the unlock at once.
 				LockedArray.RemoveAt(LockedArray.IndexOf(count));
 
 			}
@@ -323,11 +322,14 @@ public class ad : MonoBehaviour {
 				PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 1000);
 				PlayerPrefs.SetInt("F16", 1);
 				PlayerPrefs.Save();
-				LockedArray.RemoveAt(LockedArray.IndexOf(count));
+				// Index 4 is never in LockedArray (Start scans 0-3), so Remove, which skips a missing entry.
+				LockedArray.Remove(count);
 			}
 			RaycastCamera.buyBtn = false;
 
 		}
+		// A press while an owned aircraft is shown is spent too, or it would buy the next one.
+		RaycastCamera.buyBtn = false;
 
 		// In the store, browsing does not skip locked entries, so every aircraft can be viewed
 		// before buying.
@@ -352,7 +354,7 @@ public class ad : MonoBehaviour {
 		if (count != Arr_Helicopters.Length - 1 && RaycastCamera.nextBtnStore)
 		{
 			RaycastCamera.nextBtnStore = false;
-			if (count < 3)
+			if (count < 4)
 			{
 				count++;
 				DetailsBgTex = (Texture2D)Resources.Load("MainMenu/Images/" + (count + 1));
@@ -384,7 +386,7 @@ public class ad : MonoBehaviour {
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.jalvolix.archery.fight.master");
 			// Returns to the main menu flags after opening the store page, so the dialog closes
 			// while the game keeps running.
-			showMainMenu = true;
+			RaycastCamera.showMainMenu = true;
 			showExit = false;
 		}
 		GUI.EndGroup();
