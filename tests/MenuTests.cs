@@ -52,7 +52,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void LookingAwayCancelsTheCountdown()
 	{
-		var output = Run(0, "look Store\nwait 2.5\nlook Gunship\nwait 0.5\nlook Store\nwait 2.5");
+		var output = Run(0, "look Store\nwait 2.5\nlook Gunship\nwait 1\nlook Store\nwait 2.5");
 		Assert.DoesNotContain("Gaze pressed", output);
 		Assert.True(RaycastCamera.showMainMenu);
 	}
@@ -93,9 +93,10 @@ public class MenuTests : GameTest
 	[Fact]
 	public void TheExitDialogTriesTheOtherGameThenQuits()
 	{
-		var output = Run(0, "key Escape\nclick 819 660\nwait 0.1\nscreen\nkey Escape\nclick 400 660\nwait 1");
+		var output = Run(0, "key Escape\nclick 819 660\nwait 0.1\nscreen\n" + IntoStore + "prefs\nscreen\nkey Escape\nclick 400 660\nwait 1");
 		Assert.Contains("Application.OpenURL https://play.google.com/store/apps/details?id=com.jalvolix.archery.fight.master", output);
 		Assert.Contains("\"Total Coins: 0\"", After(output, "screen"));
+		Assert.Contains("MainMenu/Images/1", After(output, "prefs"));
 		Assert.Contains("Application.Quit", output);
 		Assert.DoesNotContain("> wait 1", output);
 	}

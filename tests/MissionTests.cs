@@ -40,7 +40,7 @@ public class MissionTests : GameTest
 	{
 		Assert.Contains("Scene 2 Mission2 loaded", After(Run(1, ShootBoth + "look Next\nwait 3.1"), "look Next"));
 		Prefs("Level=11");
-		Assert.Contains("Scene 11 Mission11 loaded", After(Run(11, ShootBoth + "look Next\nwait 3.1"), "look Next"));
+		Assert.Contains("Scene 11 Mission11 loaded", After(Run(5, ShootBoth + "look Next\nwait 3.1"), "look Next"));
 	}
 
 	[Fact]
@@ -78,7 +78,7 @@ public class MissionTests : GameTest
 		Prefs("FirstStart=1 Gunship=1 BlackHawk=1");
 		var output = Run(0, "look Next\nwait 3.1\nlook Play\nwait 3.1\nclick 150 250\nwait 0.1\nobjects");
 		var mission = After(output, "objects");
-		Assert.Contains("Scene 1 Mission1 loaded", output);
+		Assert.Matches(@"Scene 12 SelectionMenu loaded\n(?s).*Scene 1 Mission1 loaded", output);
 		foreach (var name in Aircraft)
 			Assert.Equal(name == "BlackHawk", mission.Contains("  " + name + " "));
 	}
