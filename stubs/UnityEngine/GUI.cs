@@ -50,21 +50,20 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style) =>
 			Record("button", position, style.normal.background?.name ?? "\"" + text + "\"").Contains(Input.guiPosition) && Input.GetMouseButtonDown(0);
 
-		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
-		{
-			var r = OnScreen(position);
-			if (Input.GetMouseButton(0) && r.Contains(Input.guiPosition))
-				value = leftValue + (rightValue - leftValue) * (Input.guiPosition.x - r.x) / r.width;
-			Record("hslider", position, value.ToString("0.##"));
-			return value;
-		}
+		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) =>
+			Slider("hslider", position, value, leftValue, rightValue, false);
 
-		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue)
+		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) =>
+			Slider("vslider", position, value, topValue, bottomValue, true);
+
+		/// <summary>A held touch inside it sets the value, from the left (or top) end to the other.</summary>
+		static float Slider(string kind, Rect position, float value, float from, float to, bool vertical)
 		{
 			var r = OnScreen(position);
-			if (Input.GetMouseButton(0) && r.Contains(Input.guiPosition))
-				value = topValue + (bottomValue - topValue) * (Input.guiPosition.y - r.y) / r.height;
-			Record("vslider", position, value.ToString("0.##"));
+			var p = Input.guiPosition;
+			if (Input.GetMouseButton(0) && r.Contains(p))
+				value = from + (to - from) * (vertical ? (p.y - r.y) / r.height : (p.x - r.x) / r.width);
+			Record(kind, position, value.ToString("0.##"));
 			return value;
 		}
 
