@@ -30,7 +30,7 @@ namespace UnityEngine
 			var copy = new GameObject(from.name + "(Clone)") { tag = from.tag };
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			foreach (var c in from.components.Where(c => c is not Transform).ToList())
+			foreach (var c in from.components.Where(c => c is not Transform))
 				copy.Attach((Component)c.MemberwiseClone());
 			return copy;
 		}

@@ -80,7 +80,7 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-		static IEnumerable<Collider> All() => Engine.Active().SelectMany(g => g.components).OfType<Collider>().ToList();
+		internal static IEnumerable<Collider> All() => Engine.Active().SelectMany(g => g.components).OfType<Collider>().ToList();
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity) =>
 			Cast(origin, direction, maxDistance, null, out hitInfo);
@@ -149,7 +149,7 @@ namespace UnityEngine
 			else
 				transform.position += move;
 			if (own)
-				foreach (var c in Engine.Active().SelectMany(g => g.components).OfType<Collider>())
+				foreach (var c in Physics.All())
 					if (c != own && c != hit.collider && own.Overlaps(c))
 						now.Add((c, c.Closest(transform.position)));
 			foreach (var (c, point) in now.Where(t => touching == null || !touching.Contains(t.Item1)))
