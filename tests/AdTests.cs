@@ -13,9 +13,8 @@ public class AdTests : GameTest
 	public void AdCallScriptShowsTheVideoAdFiveSecondsIntoTheAdScene()
 	{
 		var output = Run(14, "wait 4.9\nwait 0.2");
-		var late = After(output, "wait 0.2");
-		Assert.DoesNotContain("call_Vast3D", output.Replace(late, ""));
-		Assert.Contains("call_Vast3D", late);
+		Assert.DoesNotContain("call_Vast3D", Before(output, "wait 0.2"));
+		Assert.Contains("call_Vast3D", After(output, "wait 0.2"));
 	}
 
 	[Fact]
@@ -23,8 +22,7 @@ public class AdTests : GameTest
 	{
 		var output = Run(14, "wait 0.1\nad started\nad failed\nwait 0.1\nad closed\nwait 0.1");
 		Assert.Matches(@"HideBanner\n.*call_ShowCachedAd", output);
-		var closed = After(output, "ad closed");
-		Assert.DoesNotContain("Scene 0", output.Replace(closed, ""));
-		Assert.Contains("Scene 0 MainMenu loaded", closed);
+		Assert.DoesNotContain("Scene 0", Before(output, "ad closed"));
+		Assert.Contains("Scene 0 MainMenu loaded", After(output, "ad closed"));
 	}
 }

@@ -36,4 +36,7 @@ public abstract class GameTest : IDisposable
 
 	/// <summary>The text after the echo of command <paramref name="command"/>.</summary>
 	protected static string After(string output, string command) => output.Substring(output.IndexOf("> " + command + "\n", StringComparison.Ordinal));
+
+	/// <summary>The text before the echo of command <paramref name="command"/>.</summary>
+	protected static string Before(string output, string command) => output.Substring(0, output.IndexOf("> " + command + "\n", StringComparison.Ordinal));
 }

@@ -21,7 +21,7 @@ public class MissionTests : GameTest
 	{
 		var output = Run(1, "wait 0.1\nobjects\nwait 8\nobjects\nscreen");
 		var result = After(output, "wait 8");
-		Assert.Contains("  Player ", output.Replace(result, ""));
+		Assert.Contains("  Player ", Before(output, "wait 8"));
 		Assert.DoesNotContain("  Player ", result);
 		Assert.Contains("texture (272, 312, 96x96) GamePlay/Crosshair", result);
 		Assert.Contains("texture (912, 312, 96x96) GamePlay/Crosshair", result);
@@ -92,7 +92,7 @@ public class MissionTests : GameTest
 		var board = After(output, "objects");
 		Assert.Contains("  CompleteBoard ", board);
 		Assert.DoesNotContain("  FailedBoard ", board);
-		Assert.DoesNotContain("Scene 14", output.Replace(board, ""));
+		Assert.DoesNotContain("Scene 14", Before(output, "objects"));
 		Assert.Contains("Scene 14 VirtualSkyAds loaded", After(output, "wait 5"));
 	}
 
