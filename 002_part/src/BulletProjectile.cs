@@ -62,7 +62,8 @@ public class BulletProjectile : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		// Destroy is deferred to frame end, so the blast below still runs, once per contact point.
+		// Destroy is deferred to frame end, so the blast below still runs, once, at the first
+		// contact point.
 		foreach (var contact in collision.contacts)
 		{
 			Destroy(gameObject);
@@ -91,6 +92,7 @@ public class BulletProjectile : MonoBehaviour
 				hit.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 				hit.GetComponent<Rigidbody>().AddExplosionForce(power, explosionPos, radius, 3.0f);
 			}
+			break;
 		}
 	}
 

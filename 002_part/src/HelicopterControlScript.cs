@@ -66,10 +66,11 @@ public class HelicopterControlScript : MonoBehaviour
 		}
 		// Negative factor makes slider up move toward world -Z; a centered slider adds nothing.
 		transform.position = Vector3.Lerp(transform.position, transform.position + ((Vector3.forward*VSliderValue)*-10), Time.deltaTime);
-		// rotation.x/y/z are quaternion parts in -1..1, not degrees, so the target angle is set
-		// mostly by the sliders. Example: HSliderValue 1 gives about -350 degrees yaw and -15
-		// roll.
-		to = Quaternion.Euler(transform.rotation.x + (VSliderValue * -15), transform.rotation.y + (HSliderValue * -350), transform.rotation.z + (HSliderValue * -15));
+		// rotation.x/z are quaternion parts in -1..1, not degrees, so the tilt is set mostly by the
+		// sliders. The yaw target runs ahead of the current heading, under half a turn, since the
+		// lerp takes the short way round. Example: HSliderValue 1 aims 175 degrees off the heading,
+		// so the craft keeps turning, and rolls -15.
+		to = Quaternion.Euler(transform.rotation.x + (VSliderValue * -15), transform.eulerAngles.y + (HSliderValue * -175), transform.rotation.z + (HSliderValue * -15));
 		// Eases a fraction of the way to the target each physics step instead of snapping.
 		transform.rotation = Quaternion.Lerp(transform.rotation, to, Time.deltaTime * 0.5f);
 	}
