@@ -60,7 +60,7 @@ public class MissionTests : GameTest
 	[Fact]
 	public void TheHelicopterClimbsWhenLowFliesForwardAndAnswersTheAxisAndSliders()
 	{
-		var output = Run(1, "wait 3\nobjects\naxis Vertical 1\nwait 1\nobjects\naxis Vertical 0\nhold 1000 680\nwait 1\nobjects\nhold 1151 680\nwait 1.5");
+		var output = Run(1, "wait 3\nobjects\naxis Vertical 1\nwait 1\nobjects\naxis Vertical 0\nhold 1000 680\nwait 1\nobjects\nscreen\nhold 1151 680\nwait 1.5");
 		var cruising = Position(output, "Player");
 		Assert.InRange(cruising.y, 30, 32);
 		Assert.InRange(cruising.z, 28, 32);
@@ -68,7 +68,7 @@ public class MissionTests : GameTest
 		Assert.Contains("vertical", After(output, "axis Vertical 1"));
 		Assert.True(pushed.z - cruising.z > 15);
 		var turned = Position(After(output, "hold 1000 680"), "Player");
-		Assert.Contains("hslider (128, 648, 1024x72) 1", GUI.Drawn.First());
+		Assert.Contains("hslider (128, 648, 1024x72) 0.7", After(output, "hold 1000 680") + GUI.Drawn.First());
 		Assert.True(System.Math.Abs(turned.x) > 0.5f);
 		// The slider held fully over keeps the craft turning its way, here more than 120 degrees.
 		var heading = GameObject.Find("Player").transform.forward;

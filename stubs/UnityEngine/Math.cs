@@ -63,6 +63,15 @@ namespace UnityEngine
 		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 		/// <summary>Degrees, applied as Unity does: z, then x, then y.</summary>
 		public static Quaternion Euler(float x, float y, float z) => new Quaternion(N.Quaternion.CreateFromYawPitchRoll(y * Deg, x * Deg, z * Deg));
+		/// <summary>Degrees in 0..360, taken apart in Euler's order: z, then x, then y.</summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				var e = new Vector3(MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1)), MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y)), MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))) / Deg;
+				return new Vector3((e.x + 360) % 360, (e.y + 360) % 360, (e.z + 360) % 360);
+			}
+		}
 		public static Quaternion LookRotation(Vector3 forward) => Euler(-MathF.Asin(forward.normalized.y) / Deg, MathF.Atan2(forward.x, forward.z) / Deg, 0);
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => new Quaternion(N.Quaternion.Lerp(a.Num, b.Num, Math.Clamp(t, 0, 1)));
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(N.Quaternion.Inverse(q.Num));

@@ -117,18 +117,7 @@ namespace UnityEngine
 
 		public Vector3 forward => rotation * Vector3.forward;
 
-		/// <summary>Degrees in 0..360, taken apart in Euler's order: z, then x, then y.</summary>
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				var q = rotation;
-				float x = MathF.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1));
-				float y = MathF.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y));
-				float z = MathF.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z));
-				return new Vector3((x * 57.29578f + 360) % 360, (y * 57.29578f + 360) % 360, (z * 57.29578f + 360) % 360);
-			}
-		}
+		public Vector3 eulerAngles => rotation.eulerAngles;
 	}
 
 	public class Behaviour : Component { }
