@@ -19,7 +19,7 @@ public class SelectionMenuScript : MonoBehaviour
     public GUIStyle LevelBtnsGUIStyle;
     public GUIStyle BackBtnGUIStyle;
     public GUIStyle TextGUIStyle;
-    private bool DrawHover = default(bool);
+    private bool DrawHover;
     private Vector2 TouchPos;
     private Texture2D LoadingTex;
     private float w;
@@ -38,8 +38,8 @@ public class SelectionMenuScript : MonoBehaviour
     {
         // Requested before any layout work, each time this scene starts.
         AdsManager.SharedObject().ShowAdmobInterstitial();
-        this.w = (float)Screen.width;
-        this.h = (float)Screen.height;
+        this.w = Screen.width;
+        this.h = Screen.height;
         this.showLoading = false;
         this.BackgroundGUITex.pixelInset = new Rect(0f, 0f, this.w, this.h);
         this.menuRect = new Rect(this.w*0.05f, this.h*0.5f-this.h*0.4f, this.w*0.9f, this.h*0.8f);

@@ -16,7 +16,7 @@ public class SelectionMenuScript1 : MonoBehaviour
     public GUIStyle LevelBtnsGUIStyle;
     public GUIStyle BackBtnGUIStyle;
     public GUIStyle TextGUIStyle;
-    private bool DrawHover = default(bool);
+    private bool DrawHover;
     private Vector2 TouchPos;
     private Texture2D LoadingTex;
     private float w;
@@ -34,8 +34,8 @@ public class SelectionMenuScript1 : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        this.w = (float)Screen.width;
-        this.h = (float)Screen.height;
+        this.w = Screen.width;
+        this.h = Screen.height;
         this.showLoading = false;
         this.BackgroundGUITex.pixelInset = new Rect(0f, 0f, this.w, this.h);
         // The y value h*0.5 - h*0.4 centres an 80%-tall panel vertically.
