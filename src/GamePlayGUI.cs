@@ -61,8 +61,8 @@ public class GamePlayGUI : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// -1 keeps the screen from dimming during play.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen from dimming during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		oneTime = false;
 		gameCamera.active = true;
 		UiCamera.active = false;
