@@ -85,8 +85,8 @@ public class BulletProjectile : MonoBehaviour
 				// flagged.
 				if (hit.name.Equals("Marine_Troop_rifle") || hit.name.Equals("Marine_Troop_RocketGun"))
 				{
-					SoldiersScript isDestroyed = (SoldiersScript) hit.gameObject.GetComponent("SoldiersScript");
-					isDestroyed.Destroyed = true;
+					SoldiersScript soldier = (SoldiersScript) hit.gameObject.GetComponent("SoldiersScript");
+					soldier.Destroyed = true;
 				}
 				// Clears constraints so frozen bodies can be thrown by the blast.
 				hit.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
